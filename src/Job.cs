@@ -63,9 +63,9 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
         /*OutHtmlHeader*/
         Header header = new Header(this.Page);
         string strTitle, strKeyword, strDescription;
-        strTitle = Site.Cache.GetSiteTitle(strLanguage);
-        strKeyword = Site.Cache.GetSiteKeyword(strLanguage);
-        strDescription = Site.Cache.GetSiteDescription(strLanguage);
+        strTitle = MojoCube.Web.Site.Cache.GetSiteTitle(strLanguage);
+        strKeyword = MojoCube.Web.Site.Cache.GetSiteKeyword(strLanguage);
+        strDescription = MojoCube.Web.Site.Cache.GetSiteDescription(strLanguage);
         // Without pageName the list covers every category and the site-wide title, keywords and
         // description are kept.
         if (Request.QueryString["pageName"] != null)
@@ -88,10 +88,10 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
         header.AddMeta("keywords", strKeyword);
         header.AddMeta("description", strDescription);
         header.AddLiteral("<link rel=\"shortcut icon\" href=\"images/favicon.ico\" type=\"image/x-icon\" />");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/bootstrap.css");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/bxslider.css");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/style.css");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/online.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/bootstrap.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/bxslider.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/style.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/online.css");
         header.AddJS("JS/jquery.min.js");
         header.AddJS("JS/bxslider.min.js");
         header.AddJS("JS/common.js");
@@ -105,7 +105,7 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
         {
             CreateList();
             firstpane.InnerHtml = CreateNav();
-            Title = MojoCube.Web.String.GetTitle(lblTitle.Text, Site.Cache.GetSiteTitle(strLanguage));
+            Title = MojoCube.Web.String.GetTitle(lblTitle.Text, MojoCube.Web.Site.Cache.GetSiteTitle(strLanguage));
         }
     }
     private void CreateList()
@@ -136,9 +136,9 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
         // The category page name stays in the paging pattern so later pages remain filtered; {0}
         // becomes the page number.
         if (Request.QueryString["pageName"] != null)
-            ListPager.UrlRewritePattern = Site.Cache.GetUrlExtension("JC-%pageName%", strLanguage) + "?page={0}";
+            ListPager.UrlRewritePattern = MojoCube.Web.Site.Cache.GetUrlExtension("JC-%pageName%", strLanguage) + "?page={0}";
         else
-            ListPager.UrlRewritePattern = Site.Cache.GetUrlExtension("Job", strLanguage) + "?page={0}";
+            ListPager.UrlRewritePattern = MojoCube.Web.Site.Cache.GetUrlExtension("Job", strLanguage) + "?page={0}";
         GridView1.DataSource = wp.GetTable();
         GridView1.DataBind();
     }
@@ -148,8 +148,8 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
         // row key encrypted.
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
-            ((HyperLink)e.Row.FindControl("gvView")).NavigateUrl = Site.Cache.GetUrlExtension("J-" + ((Label)e.Row.FindControl("lblPageName")).Text, MojoCube.Api.UI.Language.GetLanguage());
-            ((HyperLink)e.Row.FindControl("gvApply")).NavigateUrl = Site.Cache.GetUrlExtension("JobPost", MojoCube.Api.UI.Language.GetLanguage()) + "?id=" + MojoCube.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblID")).Text) + "";
+            ((HyperLink)e.Row.FindControl("gvView")).NavigateUrl = MojoCube.Web.Site.Cache.GetUrlExtension("J-" + ((Label)e.Row.FindControl("lblPageName")).Text, MojoCube.Api.UI.Language.GetLanguage());
+            ((HyperLink)e.Row.FindControl("gvApply")).NavigateUrl = MojoCube.Web.Site.Cache.GetUrlExtension("JobPost", MojoCube.Api.UI.Language.GetLanguage()) + "?id=" + MojoCube.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblID")).Text) + "";
         }
     }
     /// <summary>
@@ -173,13 +173,13 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
                 {
                     ParentRow = dt.Select("ParentID=" + dt.Rows[i]["pk_Category"].ToString());
                     strHTML.Append("<li>");
-                    strHTML.Append("<a class=\"biglink\" href=\"" + Site.Cache.GetUrlExtension("JC-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\">" + dt.Rows[i]["CategoryName"].ToString() + "</a><span class=\"menu_head\">+</span>");
+                    strHTML.Append("<a class=\"biglink\" href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\">" + dt.Rows[i]["CategoryName"].ToString() + "</a><span class=\"menu_head\">+</span>");
                     strHTML.Append("<ul class=\"left_snav_ul menu_body\">");
                     if (ParentRow.Length > 0)
                     {
                         for (int m = 0; m < ParentRow.Length; m++)
                         {
-                            strHTML.Append("<li><a href=\"" + Site.Cache.GetUrlExtension("JC-" + ParentRow[m]["PageName"].ToString(), strLanguage) + "\">" + ParentRow[m]["CategoryName"].ToString() + "</a></li>");
+                            strHTML.Append("<li><a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + ParentRow[m]["PageName"].ToString(), strLanguage) + "\">" + ParentRow[m]["CategoryName"].ToString() + "</a></li>");
                         }
                     }
                     strHTML.Append("</ul>");

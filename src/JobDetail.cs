@@ -85,9 +85,9 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
         /*OutHtmlHeader*/
         Header header = new Header(this.Page);
         string strTitle, strKeyword, strDescription;
-        strTitle = Site.Cache.GetSiteTitle(strLanguage);
-        strKeyword = Site.Cache.GetSiteKeyword(strLanguage);
-        strDescription = Site.Cache.GetSiteDescription(strLanguage);
+        strTitle = MojoCube.Web.Site.Cache.GetSiteTitle(strLanguage);
+        strKeyword = MojoCube.Web.Site.Cache.GetSiteKeyword(strLanguage);
+        strDescription = MojoCube.Web.Site.Cache.GetSiteDescription(strLanguage);
         if (dtMain.Rows.Count > 0)
         {
             if (dtMain.Rows[0]["SEO_Title"].ToString() != "")
@@ -101,10 +101,10 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
         header.AddMeta("keywords", strKeyword);
         header.AddMeta("description", strDescription);
         header.AddLiteral("<link rel=\"shortcut icon\" href=\"images/favicon.ico\" type=\"image/x-icon\" />");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/bootstrap.css");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/bxslider.css");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/style.css");
-        header.AddCSS("Themes/" + Site.Cache.GetSiteTheme(strLanguage) + "/online.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/bootstrap.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/bxslider.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/style.css");
+        header.AddCSS("Themes/" + MojoCube.Web.Site.Cache.GetSiteTheme(strLanguage) + "/online.css");
         header.AddJS("JS/jquery.min.js");
         header.AddJS("JS/bxslider.min.js");
         header.AddJS("JS/common.js");
@@ -136,7 +136,7 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
                 JobUL.InnerHtml = CreateList(ds.Tables[2]);
             }
             // lblTitle is set by CreateContent. When no row was found it keeps its markup text.
-            Title = MojoCube.Web.String.GetTitle(lblTitle.Text, Site.Cache.GetSiteTitle(strLanguage));
+            Title = MojoCube.Web.String.GetTitle(lblTitle.Text, MojoCube.Web.Site.Cache.GetSiteTitle(strLanguage));
         }
     }
     private string CreateContent()
@@ -175,7 +175,7 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
                 strHTML.Append("</div>");
             }
             // The apply link carries the encrypted key, matching the links on the list page.
-            string strLink = Site.Cache.GetUrlExtension("JobPost", MojoCube.Api.UI.Language.GetLanguage()) + "?id=" + MojoCube.Api.Text.Security.EncryptString(ViewState["pk_Job"].ToString());
+            string strLink = MojoCube.Web.Site.Cache.GetUrlExtension("JobPost", MojoCube.Api.UI.Language.GetLanguage()) + "?id=" + MojoCube.Api.Text.Security.EncryptString(ViewState["pk_Job"].ToString());
             strHTML.Append("<p class=\"download_btn\"><a href=\"" + strLink + "\" class=\"btn btn-primary\"><span class=\"glyphicon glyphicon-triangle-right\" aria-hidden=\"true\"></span> " + lblApply.Text + "</a></p>");
             /*內文*/
             strHTML.Append("<span style=\"color:#505050;font-family:Verdana, Arial, Helvetica, sans-serif;font-size:14px;line-height:22px;\">");
@@ -228,13 +228,13 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
                 {
                     ParentRow = dt.Select("ParentID=" + dt.Rows[i]["pk_Category"].ToString());
                     strHTML.Append("<li>");
-                    strHTML.Append("<a class=\"biglink\" href=\"" + Site.Cache.GetUrlExtension("JC-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\">" + dt.Rows[i]["CategoryName"].ToString() + "</a><span class=\"menu_head\">+</span>");
+                    strHTML.Append("<a class=\"biglink\" href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\">" + dt.Rows[i]["CategoryName"].ToString() + "</a><span class=\"menu_head\">+</span>");
                     strHTML.Append("<ul class=\"left_snav_ul menu_body\">");
                     if (ParentRow.Length > 0)
                     {
                         for (int m = 0; m < ParentRow.Length; m++)
                         {
-                            strHTML.Append("<li><a href=\"" + Site.Cache.GetUrlExtension("JC-" + ParentRow[m]["PageName"].ToString(), strLanguage) + "\">" + ParentRow[m]["CategoryName"].ToString() + "</a></li>");
+                            strHTML.Append("<li><a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + ParentRow[m]["PageName"].ToString(), strLanguage) + "\">" + ParentRow[m]["CategoryName"].ToString() + "</a></li>");
                         }
                     }
                     strHTML.Append("</ul>");
@@ -253,11 +253,11 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
         StringBuilder strHTML = new StringBuilder();
         if (dt1.Rows.Count > 0)
         {
-            strHTML.Append("<span class=\"to_prev col-xs-12 col-sm-6 col-md-6\">" + lblPrev.Text + "<a href=\"" + Site.Cache.GetUrlExtension("J-" + dt1.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt1.Rows[0]["Title"].ToString() + "\">" + dt1.Rows[0]["Title"].ToString() + "</a></span>");
+            strHTML.Append("<span class=\"to_prev col-xs-12 col-sm-6 col-md-6\">" + lblPrev.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("J-" + dt1.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt1.Rows[0]["Title"].ToString() + "\">" + dt1.Rows[0]["Title"].ToString() + "</a></span>");
         }
         if (dt2.Rows.Count > 0)
         {
-            strHTML.Append("<span class=\"to_next col-xs-12 col-sm-6 col-md-6\">" + lblNext.Text + "<a href=\"" + Site.Cache.GetUrlExtension("J-" + dt2.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt2.Rows[0]["Title"].ToString() + "\">" + dt2.Rows[0]["Title"].ToString() + "</a></span>");
+            strHTML.Append("<span class=\"to_next col-xs-12 col-sm-6 col-md-6\">" + lblNext.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("J-" + dt2.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt2.Rows[0]["Title"].ToString() + "\">" + dt2.Rows[0]["Title"].ToString() + "</a></span>");
         }
         return strHTML.ToString();
     }
@@ -272,7 +272,7 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
         {
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                strHTML.Append("<li><a href=\"" + Site.Cache.GetUrlExtension("J-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt.Rows[i]["Title"].ToString() + "\">" + dt.Rows[i]["Title"].ToString() + "</a><span class='news_time'>" + DateTime.Parse(dt.Rows[i]["CreateDate"].ToString()).ToString("yyyy-MM-dd") + "</span></li>");
+                strHTML.Append("<li><a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("J-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt.Rows[i]["Title"].ToString() + "\">" + dt.Rows[i]["Title"].ToString() + "</a><span class='news_time'>" + DateTime.Parse(dt.Rows[i]["CreateDate"].ToString()).ToString("yyyy-MM-dd") + "</span></li>");
             }
         }
         return strHTML.ToString();
