@@ -15,6 +15,6 @@ insert into Download_Category (pk_Category, ParentID, CategoryName, PageName, Vi
 insert into Download_List (pk_Download, CategoryID1, CategoryID2, Title, PageName, FileType, FileSize, Downloads, Issue, [Language], CreateDate,
   Subtitle, Description, SEO_Title) values
   (1, 1, 0, 'Doc 1', 'doc-1', 'pdf', 512, 1, 1, 'zh-cn', '2026-11-01 09:00:00', '', '', ''),
-  (2, 1, 2, 'Setup', 'setup', 'zip', 2621440, 9, 1, 'zh-cn', '2026-11-02 09:00:00', 'sub-setup', '<p>desc-setup</p>', 'seo-setup'),
+  (2, 1, 2, 'Setup', 'doc-2', 'zip', 2621440, 9, 1, 'zh-cn', '2026-11-02 09:00:00', 'sub-setup', '<p>desc-setup</p>', 'seo-setup'),
   (3, 1, 0, 'Doc 3', 'doc-3', 'pdf', 1, 0, 0, 'zh-cn', '2026-11-03 09:00:00', '', '', ''),
   (4, 1, 0, 'Doc 4', 'doc-4', 'pdf', 1, 0, 1, 'zh-cn', '2026-11-04 09:00:00', '', '', '');
