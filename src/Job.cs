@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MojoCube.Api.UI;
 using MojoCube.Api.Text;
-using System.Web.UI.WebControls.WebParts;
 using MojoCube.Web;
 using System.Data;
 using MojoCube.Api.Html;

@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using MojoCube.Api.UI;
-using System.Web.UI.WebControls.WebParts;
 using MojoCube.Web;
 using System.Data;
 using MojoCube.Api.Text;
