@@ -144,8 +144,7 @@ public partial class DownloadDetail : MojoCube.Api.UI.WebPage
     private string CreateNav()
     {
         StringBuilder output = new StringBuilder();
-        DataTable dt = new DataTable();
-        dt = Sql.SqlQueryDS("select * from Download_Category where Visible=True and [Language]='" + this.strLanguage + "' order by SortID asc").Tables[0];
+        DataTable dt = Sql.SqlQueryDS("select * from Download_Category where Visible=True and [Language]='" + this.strLanguage + "' order by SortID asc").Tables[0];
         if (dt.Rows.Count > 0)
         {
             DataRow[] dr;

@@ -148,7 +148,7 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
         if (e.Row.RowType == DataControlRowType.DataRow)
         {
             ((HyperLink)e.Row.FindControl("gvView")).NavigateUrl = MojoCube.Web.Site.Cache.GetUrlExtension("J-" + ((Label)e.Row.FindControl("lblPageName")).Text, MojoCube.Api.UI.Language.GetLanguage());
-            ((HyperLink)e.Row.FindControl("gvApply")).NavigateUrl = MojoCube.Web.Site.Cache.GetUrlExtension("JobPost", MojoCube.Api.UI.Language.GetLanguage()) + "?id=" + MojoCube.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblID")).Text) + "";
+            ((HyperLink)e.Row.FindControl("gvApply")).NavigateUrl = MojoCube.Web.Site.Cache.GetUrlExtension("JobPost", MojoCube.Api.UI.Language.GetLanguage()) + "?id=" + MojoCube.Api.Text.Security.EncryptString(((Label)e.Row.FindControl("lblID")).Text);
         }
     }
     /// <summary>
@@ -158,11 +158,10 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
     private string CreateNav()
     {
         StringBuilder strHTML = new StringBuilder();
-        DataTable dt = new DataTable();
         // Single quotes are doubled so the language can sit inside a SQL string literal; null
         // becomes empty.
         string strLang = (strLanguage ?? "").Replace("'", "''");
-        dt = Sql.SqlQueryDS("select * from Job_Category where Visible=True and [Language]='" + strLang + "' order by SortID asc").Tables[0];
+        DataTable dt = Sql.SqlQueryDS("select * from Job_Category where Visible=True and [Language]='" + strLang + "' order by SortID asc").Tables[0];
         if (dt.Rows.Count > 0)
         {
             DataRow[] ParentRow;

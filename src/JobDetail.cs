@@ -215,9 +215,8 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
     private string CreateNav()
     {
         StringBuilder strHTML = new StringBuilder();
-        DataTable dt = new DataTable();
         string strLang = (strLanguage ?? "").Replace("'", "''");
-        dt = Sql.SqlQueryDS("select * from Job_Category where Visible=True and [Language]='" + strLang + "' order by SortID asc").Tables[0];
+        DataTable dt = Sql.SqlQueryDS("select * from Job_Category where Visible=True and [Language]='" + strLang + "' order by SortID asc").Tables[0];
         if (dt.Rows.Count > 0)
         {
             DataRow[] ParentRow;
