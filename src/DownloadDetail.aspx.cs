@@ -174,19 +174,19 @@ public partial class DownloadDetail : MojoCube.Api.UI.WebPage
         return output.ToString();
     }
 
-    private string CreatePN(DataTable dt1, DataTable dt2)
+    private string CreatePN(DataTable dtPrev, DataTable dtNext)
     {
         StringBuilder output = new StringBuilder();
 
-        if (dt1.Rows.Count > 0)
+        if (dtPrev.Rows.Count > 0)
         {
             output.Append("<span class=\"to_prev col-xs-12 col-sm-6 col-md-6\">" + this.lblPrev.Text + "<a href=\"" 
-                + MojoCube.Web.Site.Cache.GetUrlExtension("D-" + dt1.Rows[0]["PageName"].ToString(), this.strLanguage) + "\" title=\"" + dt1.Rows[0]["Title"].ToString() + "\">" + dt1.Rows[0]["Title"].ToString() + "</a></span>");
+                + MojoCube.Web.Site.Cache.GetUrlExtension("D-" + dtPrev.Rows[0]["PageName"].ToString(), this.strLanguage) + "\" title=\"" + dtPrev.Rows[0]["Title"].ToString() + "\">" + dtPrev.Rows[0]["Title"].ToString() + "</a></span>");
         }
 
-        if (dt2.Rows.Count > 0)
+        if (dtNext.Rows.Count > 0)
         {
-            output.Append("<span class=\"to_next col-xs-12 col-sm-6 col-md-6\">" + this.lblNext.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("D-" + dt2.Rows[0]["PageName"].ToString(), this.strLanguage) + "\" title=\"" + dt2.Rows[0]["Title"].ToString() + "\">" + dt2.Rows[0]["Title"].ToString() + "</a></span>");    
+            output.Append("<span class=\"to_next col-xs-12 col-sm-6 col-md-6\">" + this.lblNext.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("D-" + dtNext.Rows[0]["PageName"].ToString(), this.strLanguage) + "\" title=\"" + dtNext.Rows[0]["Title"].ToString() + "\">" + dtNext.Rows[0]["Title"].ToString() + "</a></span>");    
         }
 
         return output.ToString();

@@ -164,20 +164,20 @@ public class Job : WebPage, System.Web.SessionState.IRequiresSessionState
         DataTable dt = Sql.SqlQueryDS("select * from Job_Category where Visible=True and [Language]='" + strLang + "' order by SortID asc").Tables[0];
         if (dt.Rows.Count > 0)
         {
-            DataRow[] ParentRow;
+            DataRow[] ChildRows;
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 if (dt.Rows[i]["ParentID"].ToString() == "0")
                 {
-                    ParentRow = dt.Select("ParentID=" + dt.Rows[i]["pk_Category"].ToString());
+                    ChildRows = dt.Select("ParentID=" + dt.Rows[i]["pk_Category"].ToString());
                     strHTML.Append("<li>");
                     strHTML.Append("<a class=\"biglink\" href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\">" + dt.Rows[i]["CategoryName"].ToString() + "</a><span class=\"menu_head\">+</span>");
                     strHTML.Append("<ul class=\"left_snav_ul menu_body\">");
-                    if (ParentRow.Length > 0)
+                    if (ChildRows.Length > 0)
                     {
-                        for (int m = 0; m < ParentRow.Length; m++)
+                        for (int m = 0; m < ChildRows.Length; m++)
                         {
-                            strHTML.Append("<li><a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + ParentRow[m]["PageName"].ToString(), strLanguage) + "\">" + ParentRow[m]["CategoryName"].ToString() + "</a></li>");
+                            strHTML.Append("<li><a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + ChildRows[m]["PageName"].ToString(), strLanguage) + "\">" + ChildRows[m]["CategoryName"].ToString() + "</a></li>");
                         }
                     }
                     strHTML.Append("</ul>");

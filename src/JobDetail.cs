@@ -219,20 +219,20 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
         DataTable dt = Sql.SqlQueryDS("select * from Job_Category where Visible=True and [Language]='" + strLang + "' order by SortID asc").Tables[0];
         if (dt.Rows.Count > 0)
         {
-            DataRow[] ParentRow;
+            DataRow[] ChildRows;
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 if (dt.Rows[i]["ParentID"].ToString() == "0")
                 {
-                    ParentRow = dt.Select("ParentID=" + dt.Rows[i]["pk_Category"].ToString());
+                    ChildRows = dt.Select("ParentID=" + dt.Rows[i]["pk_Category"].ToString());
                     strHTML.Append("<li>");
                     strHTML.Append("<a class=\"biglink\" href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + dt.Rows[i]["PageName"].ToString(), strLanguage) + "\">" + dt.Rows[i]["CategoryName"].ToString() + "</a><span class=\"menu_head\">+</span>");
                     strHTML.Append("<ul class=\"left_snav_ul menu_body\">");
-                    if (ParentRow.Length > 0)
+                    if (ChildRows.Length > 0)
                     {
-                        for (int m = 0; m < ParentRow.Length; m++)
+                        for (int m = 0; m < ChildRows.Length; m++)
                         {
-                            strHTML.Append("<li><a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + ParentRow[m]["PageName"].ToString(), strLanguage) + "\">" + ParentRow[m]["CategoryName"].ToString() + "</a></li>");
+                            strHTML.Append("<li><a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("JC-" + ChildRows[m]["PageName"].ToString(), strLanguage) + "\">" + ChildRows[m]["CategoryName"].ToString() + "</a></li>");
                         }
                     }
                     strHTML.Append("</ul>");
@@ -246,16 +246,16 @@ public class JobDetail : WebPage, System.Web.SessionState.IRequiresSessionState
     /// Each link is written only when that neighbour exists, so the first or last opening shows one
     /// link or none.
     /// </summary>
-    private string CreatePN(DataTable dt1, DataTable dt2)
+    private string CreatePN(DataTable dtPrev, DataTable dtNext)
     {
         StringBuilder strHTML = new StringBuilder();
-        if (dt1.Rows.Count > 0)
+        if (dtPrev.Rows.Count > 0)
         {
-            strHTML.Append("<span class=\"to_prev col-xs-12 col-sm-6 col-md-6\">" + lblPrev.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("J-" + dt1.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt1.Rows[0]["Title"].ToString() + "\">" + dt1.Rows[0]["Title"].ToString() + "</a></span>");
+            strHTML.Append("<span class=\"to_prev col-xs-12 col-sm-6 col-md-6\">" + lblPrev.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("J-" + dtPrev.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dtPrev.Rows[0]["Title"].ToString() + "\">" + dtPrev.Rows[0]["Title"].ToString() + "</a></span>");
         }
-        if (dt2.Rows.Count > 0)
+        if (dtNext.Rows.Count > 0)
         {
-            strHTML.Append("<span class=\"to_next col-xs-12 col-sm-6 col-md-6\">" + lblNext.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("J-" + dt2.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dt2.Rows[0]["Title"].ToString() + "\">" + dt2.Rows[0]["Title"].ToString() + "</a></span>");
+            strHTML.Append("<span class=\"to_next col-xs-12 col-sm-6 col-md-6\">" + lblNext.Text + "<a href=\"" + MojoCube.Web.Site.Cache.GetUrlExtension("J-" + dtNext.Rows[0]["PageName"].ToString(), strLanguage) + "\" title=\"" + dtNext.Rows[0]["Title"].ToString() + "\">" + dtNext.Rows[0]["Title"].ToString() + "</a></span>");
         }
         return strHTML.ToString();
     }
